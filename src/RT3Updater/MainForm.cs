@@ -181,7 +181,7 @@ namespace RT3Updater
             if (this.lastDeviceLookup.HasFound)
             {
                 var mode = lastDeviceLookup.LookupParams.Mode;
-                if (mode == DeviceLookupParams.DeviceMode.NORMAL)
+                if (mode == DeviceLookupParams.DeviceMode.APPLICATION)
                 {
                     this.lbStatus.Text = string.Format("{0} connected | {1}", System.Configuration.ConfigurationManager.AppSettings["ProductName"], lastDeviceLookup.COMPort);
                 }
@@ -385,7 +385,7 @@ namespace RT3Updater
             }
             else
             {
-                if (this.lastDeviceLookup.LookupParams.Mode == Updater.DeviceLookupParams.DeviceMode.NORMAL)
+                if (this.lastDeviceLookup.LookupParams.Mode == Updater.DeviceLookupParams.DeviceMode.APPLICATION)
                 {
                     System.Windows.Forms.MessageBox.Show("The device is now rebooting in recovery mode. Please wait.", "Attention", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
                     this.forcedUpdateAfterReboot = forced;
@@ -405,7 +405,7 @@ namespace RT3Updater
         private void CmdHandlerProtoBuf_UpdateCompleted(object sender, UpdateEventEventArgs<EvtUpdateResult> e)
         {
             updateCmdHandler.StopListenToUpdateEvents();
-            if (e.Event.Result == EvtUpdateResult.Types.EResult.S_System_UpdSuccess)
+            if (e.Event.Result == UpdateResult.UpdresSuccess)
             {
                 System.Windows.Forms.MessageBox.Show("Update completed successfully!");
             }
