@@ -113,10 +113,10 @@ namespace RT3Updater
 
         private void ShowFirmwareFilesVersionInfo(FileUpdater fileUpd)
         {
-            System.Version version = new Version();
+            System.Version version = new Version(0, 0, 0);
             // The title shows the app version taken from the fwsystem MD5 file. Without that file
-            // it falls back to the default Version, which prints as 0.0.0.
-            FwFile fwFile = Enumerable.Where<FwFile>(fileUpd.FwFiles, (FwFile f) => f.FileType == FwFile.FileTypeEnum.FWSYSTEM).FirstOrDefault<FwFile>();
+            // it falls back to version 0.0.0.
+            FwFile fwFile = Enumerable.Where<FwFile>(fileUpd.FwFiles, (FwFile f) => f.FileType == FwFile.FileTypeEnum.FWSYSTEM && f.IsPresent).FirstOrDefault<FwFile>();
             if (fwFile != null)
             {
                 version = fwFile.MD5Info.Versions.AppVersion;
