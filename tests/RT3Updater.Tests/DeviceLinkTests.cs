@@ -31,7 +31,7 @@ namespace RT3Updater.Tests
             "Win32_LogicalDisk\tDeviceID=E:\tName=/media/rt3",
         };
 
-        public static void Repository(params string[] lines)
+        internal static void Repository(params string[] lines)
         {
             var path = Path.Combine(Firmware.TempDir(), "wmi.txt");
             File.WriteAllLines(path, lines);
