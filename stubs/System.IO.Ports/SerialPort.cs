@@ -63,7 +63,8 @@ namespace System.IO.Ports
             try
             {
                 int n;
-                while ((n = input.Read(buffer, 0, buffer.Length)) > 0)
+                // A port that was closed, or closed and opened again, raises nothing more from this connection.
+                while ((n = input.Read(buffer, 0, buffer.Length)) > 0 && input == stream)
                 {
                     lock (sync) received.Write(buffer, 0, n);
                     // SerialTransport does not read the event's arguments, which have no public constructor.

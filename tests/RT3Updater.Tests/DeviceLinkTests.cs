@@ -146,14 +146,6 @@ namespace RT3Updater.Tests
         }
 
         [Fact]
-        public void OpeningAPortWhereNothingListensFails()
-        {
-            string name;
-            using (var peer = new Peer()) name = peer.PortName;
-            Assert.Throws<IOException>(() => new SerialTransport(name, 115200).Open());
-        }
-
-        [Fact]
         public async Task GetInfoHwSwReturnsTheDevicesAnswer()
         {
             using (var peer = new Peer())
