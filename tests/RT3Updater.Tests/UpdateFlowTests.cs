@@ -76,7 +76,7 @@ namespace RT3Updater.Tests
                     await cmdHandler.StartUpdate();
                     Assert.Equal(await Task.WhenAny(done.Task, Task.Delay(10000)), done.Task);
                 }
-                Assert.Equal(UpdateResult.UpdresSuccess, done.Task.Result.Result);
+                Assert.Equal(UpdateResult.UpdresSuccess, (await done.Task).Result);
                 Assert.Equal(100u, progress);
 
                 var after = await ReadVersions(await RebootToRecovery());
