@@ -131,13 +131,15 @@ namespace RT3Updater
 
         /// <summary>
         /// Resets the form for the next device. The timer is re-enabled so that detection resumes,
-        /// and the device should then show as disconnected until it reappears.
+        /// and the last lookup is forgotten, so the device shows as disconnected until the next
+        /// lookup finds it.
         /// </summary>
         private void PostUpdate()
         {
             // hide FW source directory label
             this.lbFwDir.Text = "";
             this.lbStatus.Text = "Device not connected";
+            this.lastDeviceLookup = DeviceLookupResult.Empty;
             this.state = AppState.IDLE;
             this.forcedUpdateAfterReboot = false;
             this.timer.Enabled = true;
