@@ -112,7 +112,15 @@ namespace System.Management
                 path = Path.Combine(Path.GetTempPath(), "wmi-standin.txt");
             if (!File.Exists(path))
                 return new List<ManagementObject>();
-            return File.ReadAllLines(path).Where(l => l.Trim().Length > 0).Select(l => new ManagementObject(l)).ToList();
+            try
+            {
+                return File.ReadAllLines(path).Where(l => l.Trim().Length > 0).Select(l => new ManagementObject(l)).ToList();
+            }
+            catch (FileNotFoundException)
+            {
+                // The file went between the check and the read (a writer replacing it): still a missing file.
+                return new List<ManagementObject>();
+            }
         }
     }
 }
