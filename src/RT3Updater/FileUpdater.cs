@@ -81,7 +81,7 @@ namespace RT3Updater
         /// </summary>
         private async Task CopyWithProgressReport(string srcFile, string destFile)
         {
-            using (var file = new FileStream(srcFile, FileMode.Open))
+            using (var file = new FileStream(srcFile, FileMode.Open, FileAccess.Read))
             using (var outStream = new FileStream(destFile, FileMode.Create))
             {
                 double x = 0;
@@ -97,7 +97,7 @@ namespace RT3Updater
                     x = (double)file.Position / file.Length * 100;
                     if (CopyProgress != null)
                     {
-                        var args = new CopyFileProgressEventArgs((this.totalProgressPerc + (int)x) / this.progressPercSteps, this.progressPercSteps * 100);
+                        var args = new CopyFileProgressEventArgs((this.totalProgressPerc + (int)x) / this.progressPercSteps, 100);
                         CopyProgress(this, args);
                     }
                 }
@@ -173,7 +173,9 @@ namespace RT3Updater
             {
                 throw new UpdaterException("Copy file '" + file.Filename + "' failed: Invalid checksum");
             }
-            // The ".md5" file is copied only after the binary's checksum has been verified.
+            // The ".md5" file is copied only after the binary's checksum has been verified, as the
+            // next copy step.
+            this.totalProgressPerc += 100;
             await this.CopyWithProgressReport(file.FullPath + ".md5", destFile + ".md5");
         }
 
@@ -231,6 +233,7 @@ namespace RT3Updater
             this.progressPercSteps = fw_files.Count * 2; // two files per firmware file to copy (fw and md5)
             foreach (var file in fw_files)
             {
+                int done = this.totalProgressPerc;
                 try
                 {
                     await CopyFirmwareFile(file);
@@ -239,10 +242,10 @@ namespace RT3Updater
                 {
                     // The finally block advances the progress even when a copy fails, and the
                     // error is still passed on to the caller.
-                    this.totalProgressPerc += 2 * 100;
+                    this.totalProgressPerc = done + 2 * 100;
                     if (CopyProgress != null)
                     {
-                        CopyProgress(this, new CopyFileProgressEventArgs(this.totalProgressPerc / this.progressPercSteps, this.progressPercSteps * 100));
+                        CopyProgress(this, new CopyFileProgressEventArgs(this.totalProgressPerc / this.progressPercSteps, 100));
                     }
                 }
             }

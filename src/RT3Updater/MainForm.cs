@@ -86,8 +86,8 @@ namespace RT3Updater
             FileUpdater fileUpdater = new FileUpdater("", path);
             if (fileUpdater.FirmwareFilesPresent)
             {
-                this.firmwareDirectory = path;
                 this.ShowFirmwareFilesVersionInfo(fileUpdater);
+                this.firmwareDirectory = path;
                 this.lbFwDir.Text = "FW source: Local";
             }
             else
@@ -98,14 +98,15 @@ namespace RT3Updater
                     fileUpdater = new FileUpdater("", path);
                     if (fileUpdater.FirmwareFilesPresent)
                     {
-                        this.firmwareDirectory = path;
                         this.ShowFirmwareFilesVersionInfo(fileUpdater);
+                        this.firmwareDirectory = path;
                         this.lbFwDir.Text = "FW source: " + this.firmwareDirectory;
                         return;
                     }
                 }
-                catch
+                catch (Exception exc)
                 {
+                    throw new Exception("No firmware files available: " + exc.Message, exc);
                 }
                 throw new Exception("No firmware files available");
             }
@@ -345,7 +346,8 @@ namespace RT3Updater
                 await fileUpdater.TransferFiles(deviceVersion, level);
                 this.lbStatus.Text = "Device update started... please wait";
                 // This handler stays open after the method returns, because completion arrives
-                // later through UpdateCompleted. It is disposed here only on a failed start.
+                // later through UpdateCompleted, which disposes it. It is disposed here only on a
+                // failed start.
                 this.updateCmdHandler = new CmdHandlerProtoBuf(lastDeviceLookup.CreateSerialTransport(), true);
                 try
                 {
@@ -407,6 +409,7 @@ namespace RT3Updater
         private void CmdHandlerProtoBuf_UpdateCompleted(object sender, UpdateEventEventArgs<EvtUpdateResult> e)
         {
             updateCmdHandler.StopListenToUpdateEvents();
+            updateCmdHandler.Dispose();
             if (e.Event.Result == UpdateResult.UpdresSuccess)
             {
                 System.Windows.Forms.MessageBox.Show("Update completed successfully!");

@@ -131,14 +131,18 @@ namespace RT3Updater.Tests
             var (fw, drive) = Setup();
             var updater = new FileUpdater(drive, fw);
             var progress = new List<int>();
-            updater.CopyProgress += (s, e) => progress.Add(e.Percent);
+            var maxima = new HashSet<int>();
+            updater.CopyProgress += (s, e) => { progress.Add(e.Percent); maxima.Add(e.MaxPercent); };
 
             Assert.True(updater.IsUpdateRequired(Firmware.Device()));
-            await updater.TransferFiles(Firmware.Device());
+            // The firmware is only read: a file that another reader holds open, sharing only reading, is copied all the same.
+            using (File.OpenRead(Path.Combine(fw, "fwsystem")))
+                await updater.TransferFiles(Firmware.Device());
 
             Assert.Equal(new[] { "fwsystem", "fwsystem.md5" }, Copied(drive));
             Assert.Equal(File.ReadAllBytes(Path.Combine(fw, "fwsystem")), File.ReadAllBytes(Path.Combine(drive, "update", "fwsystem")));
             Assert.Equal(100, progress.Last());
+            Assert.Equal(new[] { 100 }, maxima);
             Assert.True(progress.SequenceEqual(progress.OrderBy(p => p)));
         }
 
