@@ -143,17 +143,17 @@ namespace Updater
         {
             // WQL treats backslash as an escape in string literals. This is why CompositeDeviceID
             // carries doubled backslashes while ComPortDeviceID, used with StartsWith, does not.
-            var usbDevicesQry = new ManagementObjectSearcher($"SELECT * FROM Win32_PnPEntity WHERE DeviceID LIKE '{usbDeviceID}'");
-            ManagementObjectCollection usbDevicesRes = await usbDevicesQry.GetAsync();
+            using var usbDevicesQry = new ManagementObjectSearcher($"SELECT * FROM Win32_PnPEntity WHERE DeviceID LIKE '{usbDeviceID}'");
+            using ManagementObjectCollection usbDevicesRes = await usbDevicesQry.GetAsync();
 
             return usbDevicesRes.Count > 0;
         }
 
         public static async Task<string> FindCOMPort(string usbDeviceID)
         {
-            var serialPortQry = new ManagementObjectSearcher("SELECT * FROM Win32_SerialPort");
+            using var serialPortQry = new ManagementObjectSearcher("SELECT * FROM Win32_SerialPort");
 
-            var portsRes = await Task.Run(() => serialPortQry.Get());
+            using var portsRes = await Task.Run(() => serialPortQry.Get());
             foreach (ManagementObject port in portsRes.Cast<ManagementObject>())
             {
                 var pnpDeviceID = port["PNPDeviceID"].ToString();
@@ -168,9 +168,9 @@ namespace Updater
 
         public static async Task<string> FindDiskDrive(string usbDiskDriveName)
         {
-            var diskDrivesQry = new ManagementObjectSearcher("SELECT * FROM Win32_DiskDrive WHERE InterfaceType='USB'");
+            using var diskDrivesQry = new ManagementObjectSearcher("SELECT * FROM Win32_DiskDrive WHERE InterfaceType='USB'");
 
-            ManagementObjectCollection diskDrvRes = await diskDrivesQry.GetAsync();
+            using ManagementObjectCollection diskDrvRes = await diskDrivesQry.GetAsync();
             foreach (ManagementObject diskDrv in diskDrvRes.Cast<ManagementObject>())
             {
                 String pnpDeviceID = diskDrv["PNPDeviceID"].ToString();
@@ -180,14 +180,14 @@ namespace Updater
                 {
                     // Goes from disk to partitions to logical disks. The Name of the first logical
                     // disk found, a drive letter such as "E:", is returned.
-                    var partitionQry = new ManagementObjectSearcher(
+                    using var partitionQry = new ManagementObjectSearcher(
                         "Associators of {Win32_DiskDrive.DeviceID='" + diskDrv["DeviceID"] + "'} where AssocClass=Win32_DiskDriveToDiskPartition");
-                    ManagementObjectCollection dPartRes = await partitionQry.GetAsync();
+                    using ManagementObjectCollection dPartRes = await partitionQry.GetAsync();
                     foreach (ManagementObject dPart in dPartRes.Cast<ManagementObject>())
                     {
-                        var driveQry = new ManagementObjectSearcher(
+                        using var driveQry = new ManagementObjectSearcher(
                             "associators of {Win32_DiskPartition.DeviceID='" + dPart["DeviceID"] + "'} where AssocClass = Win32_LogicalDiskToPartition");
-                        ManagementObjectCollection driveRes = await driveQry.GetAsync();
+                        using ManagementObjectCollection driveRes = await driveQry.GetAsync();
 
                         ManagementObject firstLogical = driveRes.OfType<ManagementObject>().FirstOrDefault();
 

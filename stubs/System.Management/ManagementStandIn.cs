@@ -42,7 +42,7 @@ namespace System.Management
         public object this[string propertyName] => Properties.TryGetValue(propertyName, out var value) ? value : null;
     }
 
-    public class ManagementObjectCollection : IEnumerable
+    public class ManagementObjectCollection : IEnumerable, IDisposable
     {
         private readonly List<ManagementObject> objects;
 
@@ -51,9 +51,12 @@ namespace System.Management
         public int Count => objects.Count;
 
         public IEnumerator GetEnumerator() => objects.GetEnumerator();
+
+        /// <summary>Holds nothing to release; disposable as WMI's collection is.</summary>
+        public void Dispose() { }
     }
 
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         private static readonly Regex Select = new Regex(
             @"^\s*SELECT\s+\*\s+FROM\s+(\w+)(?:\s+WHERE\s+(\w+)(\s*=\s*|\s+LIKE\s+)'((?:[^'\\]|\\.)*)')?\s*$", RegexOptions.IgnoreCase);
@@ -64,6 +67,9 @@ namespace System.Management
         private readonly string query;
 
         public ManagementObjectSearcher(string queryString) => query = queryString;
+
+        /// <summary>Holds nothing to release; disposable as WMI's searcher is.</summary>
+        public void Dispose() { }
 
         public ManagementObjectCollection Get()
         {

@@ -191,5 +191,28 @@ namespace RT3Updater.Tests
                 Assert.Equal(UpdateResult.UpdresInternal, result.Result);
             }
         }
+
+        [Fact]
+        public void DisposedHandlerRaisesNoMoreUpdateEventsFromATransportItDoesNotOwn()
+        {
+            using (var peer = new Peer())
+            using (var transport = new SerialTransport(peer.PortName, 115200))
+            {
+                var raised = 0;
+                var handler = new CmdHandlerProtoBuf(transport);
+                handler.UpdateCompleted += (s, e) => raised++;
+                handler.ListenToUpdateEvents();
+                handler.Dispose();
+
+                var frame = CmdHandlerProtoBuf.BuildFrame("EvtUpdateResult", new EvtUpdateResult { Reboot = true }.ToByteArray());
+                var received = 0;
+                var got = new ManualResetEventSlim();
+                transport.DataReceived += (s, e) => { if ((received += e.Length) == frame.Length) got.Set(); };
+                transport.Open();
+                peer.Stream.Write(frame, 0, frame.Length);
+                Assert.True(got.Wait(5000));
+                Assert.Equal(0, raised);
+            }
+        }
     }
 }

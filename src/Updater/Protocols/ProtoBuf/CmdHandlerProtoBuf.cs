@@ -138,6 +138,16 @@ namespace Updater.Protocols.ProtoBuf
 
         }
 
+        /// <summary>
+        /// A disposed handler stops listening, so a transport that outlives it raises no more of its events.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                StopListenToUpdateEvents();
+            base.Dispose(disposing);
+        }
+
         private Parser evtParser = new Parser();
 
         /// <summary>
