@@ -71,7 +71,7 @@ namespace RT3Updater
             Version version = Assembly.GetEntryAssembly().GetName().Version;
             return string.Format("{0} Updater (v{1}.{2}.{3})",
                                  System.Configuration.ConfigurationManager.AppSettings["ProductName"],
-                                 (int)version.Major, (int)version.Minor, (int)version.Build);
+                                 version.Major, version.Minor, version.Build);
         }
 
         /// <summary>
@@ -117,7 +117,7 @@ namespace RT3Updater
             System.Version version = new Version(0, 0, 0);
             // The title shows the app version taken from the fwsystem MD5 file. Without that file
             // it falls back to version 0.0.0.
-            FwFile fwFile = Enumerable.Where<FwFile>(fileUpd.FwFiles, (FwFile f) => f.FileType == FwFile.FileTypeEnum.FWSYSTEM && f.IsPresent).FirstOrDefault<FwFile>();
+            FwFile fwFile = fileUpd.FwFiles.Where(f => f.FileType == FwFile.FileTypeEnum.FWSYSTEM && f.IsPresent).FirstOrDefault();
             if (fwFile != null)
             {
                 version = fwFile.MD5Info.Versions.AppVersion;
@@ -152,17 +152,13 @@ namespace RT3Updater
         /// </summary>
         private async Task<DeviceLookupResult> FindDevice()
         {
-            DeviceLookupResult deviceLookupResult;
-
             // first check for MidaTra (in app mode)
-            DeviceLookupResult result = await DeviceDetector.Detect(MidaTraDeviceLookupParams.ParamsAppMode);
-            deviceLookupResult = result;
+            DeviceLookupResult deviceLookupResult = await DeviceDetector.Detect(MidaTraDeviceLookupParams.ParamsAppMode);
             if (deviceLookupResult.HasFound)
                 return deviceLookupResult;
 
             // look for MidaTra in recovery mode
-            DeviceLookupResult test = await DeviceDetector.Detect(MidaTraDeviceLookupParams.ParamsRecoveryMode);
-            deviceLookupResult = test;
+            deviceLookupResult = await DeviceDetector.Detect(MidaTraDeviceLookupParams.ParamsRecoveryMode);
             if (deviceLookupResult.HasFound)
                 return deviceLookupResult;
 
@@ -190,26 +186,19 @@ namespace RT3Updater
                 }
                 else if (mode == DeviceLookupParams.DeviceMode.RECOVERY)
                 {
-                    try
+                    using (var cmdHandler = new CmdHandlerProtoBuf(lastDeviceLookup.CreateSerialTransport(), true))
                     {
-                        using (var cmdHandler = new CmdHandlerProtoBuf(lastDeviceLookup.CreateSerialTransport(), true))
-                        {
-                            // get HW version
-                            var versionResp = await cmdHandler.GetInfoHwSw();
-                            deviceVersion = VersionInfo.FromHwSwInfo(versionResp);
+                        // get HW version
+                        var versionResp = await cmdHandler.GetInfoHwSw();
+                        deviceVersion = VersionInfo.FromHwSwInfo(versionResp);
 
-                            // The serial number is left-padded to six digits, so for example 42 is
-                            // shown as 000042.
-                            this.lbStatus.Text = $"{System.Configuration.ConfigurationManager.AppSettings["ProductName"]} ({lastDeviceLookup.COMPort})!    " +
-                            $"SN {versionResp.Serialno.ToString().PadLeft(6,'0')} | " +
-                            $"APP {deviceVersion.AppVersion.Major}.{deviceVersion.AppVersion.Minor}.{deviceVersion.AppVersion.Build}, " +
-                            $"TU {deviceVersion.TUVersion.Major}.{deviceVersion.TUVersion.Minor}.{deviceVersion.TUVersion.Build}, " +
-                            $"OS {deviceVersion.OSBuildDate.ToString("yyyyMMdd-HHmm")}"; 
-                        }
-                    }
-                    catch
-                    {
-                        throw;
+                        // The serial number is left-padded to six digits, so for example 42 is
+                        // shown as 000042.
+                        this.lbStatus.Text = $"{System.Configuration.ConfigurationManager.AppSettings["ProductName"]} ({lastDeviceLookup.COMPort})!    " +
+                        $"SN {versionResp.Serialno.ToString().PadLeft(6,'0')} | " +
+                        $"APP {deviceVersion.AppVersion.Major}.{deviceVersion.AppVersion.Minor}.{deviceVersion.AppVersion.Build}, " +
+                        $"TU {deviceVersion.TUVersion.Major}.{deviceVersion.TUVersion.Minor}.{deviceVersion.TUVersion.Build}, " +
+                        $"OS {deviceVersion.OSBuildDate.ToString("yyyyMMdd-HHmm")}"; 
                     }
                 }
             }
@@ -354,7 +343,7 @@ namespace RT3Updater
                     this.updateCmdHandler.UpdateInProgress += new EventHandler<UpdateEventEventArgs<EvtUpdateInProgress>>(this.CmdHandlerProtoBuf_UpdateInProgress);
                     this.updateCmdHandler.UpdateCompleted += new EventHandler<UpdateEventEventArgs<EvtUpdateResult>>(this.CmdHandlerProtoBuf_UpdateCompleted);
                     this.updateCmdHandler.ListenToUpdateEvents();
-                    var responseResult = await this.updateCmdHandler.StartUpdate();
+                    await this.updateCmdHandler.StartUpdate();
                     return;
                 }
                 catch (Exception ex)
@@ -366,9 +355,9 @@ namespace RT3Updater
                     return;
                 }
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                System.Windows.Forms.MessageBox.Show("Error: " + ex2.Message, "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                System.Windows.Forms.MessageBox.Show("Error: " + ex.Message, "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 // PostUpdate is called only if copying had already begun. An error raised earlier,
                 // for example in the FileUpdater constructor, leaves the state unchanged.
                 if (this.state == AppState.UPDATING)
