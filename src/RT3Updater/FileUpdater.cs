@@ -84,7 +84,7 @@ namespace RT3Updater
             using (var file = new FileStream(srcFile, FileMode.Open, FileAccess.Read))
             using (var outStream = new FileStream(destFile, FileMode.Create))
             {
-                double x = 0;
+                double filePerc = 0;
                 while (true)
                 {
                     byte[] buffer = new byte[1048576];
@@ -94,10 +94,10 @@ namespace RT3Updater
 
                     await outStream.WriteAsync(buffer, 0, len);
 
-                    x = (double)file.Position / file.Length * 100;
+                    filePerc = (double)file.Position / file.Length * 100;
                     if (CopyProgress != null)
                     {
-                        var args = new CopyFileProgressEventArgs((this.totalProgressPerc + (int)x) / this.progressPercSteps, 100);
+                        var args = new CopyFileProgressEventArgs((this.totalProgressPerc + (int)filePerc) / this.progressPercSteps, 100);
                         CopyProgress(this, args);
                     }
                 }
@@ -134,18 +134,16 @@ namespace RT3Updater
             }
         }
 
-        private bool VerifyMD5(string filename, string md5sum)
+        private bool VerifyMD5(string destFile, string md5sum)
         {
-            string full_path = Path.Combine(drive, DEVICE_UPDATE_DIR, filename);
             string hash = null;
             try
             {
                 using (var md5 = MD5.Create())
                 {
-                    // The file opened is filename itself, which is the full destination path that
-                    // CopyFirmwareFile passes in. Any read error is treated as a checksum
-                    // mismatch.
-                    using (var stream = File.OpenRead(filename))
+                    // destFile is the full destination path that CopyFirmwareFile passes in. Any read
+                    // error is treated as a checksum mismatch.
+                    using (var stream = File.OpenRead(destFile))
                     {
                         // The hash is formatted as lowercase hex without dashes, so the expected
                         // value in the MD5 file must use the same form.
@@ -249,7 +247,6 @@ namespace RT3Updater
                     }
                 }
             }
-            return;
         }
     }
 }
