@@ -87,9 +87,7 @@ namespace Updater
         public ITransport CreateSerialTransport()
         {
             if (!HasCOMPort) return null;
-            SerialTransport t = new SerialTransport(COMPort, 115200, 8, Parity.None, StopBits.One);
-
-            return t;
+            return new SerialTransport(COMPort, 115200, 8, Parity.None, StopBits.One);
         }
 
         public DeviceLookupResult(DeviceLookupParams lookupParams)

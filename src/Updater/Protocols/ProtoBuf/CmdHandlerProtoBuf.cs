@@ -45,7 +45,7 @@ namespace Updater.Protocols.ProtoBuf
                     IMessage msg = parser.Add(e.Data[i]);
                     if (msg != null)
                     {
-                        result = msg as IMessage;
+                        result = msg;
                         sema.Release();
                     }
                 }
@@ -97,8 +97,7 @@ namespace Updater.Protocols.ProtoBuf
         {
             var req = new StartUpdate();
             // IMessage is passed as the type argument, so any non-error reply is accepted.
-            var resp = await SendAndWaitResponse<IMessage>(req, UPDATE_TIMEOUT_SECS * 1000);
-            return resp;
+            return await SendAndWaitResponse<IMessage>(req, UPDATE_TIMEOUT_SECS * 1000);
         }
         /// <summary>
         /// RX event handler for event listening
